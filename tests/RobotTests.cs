@@ -19,11 +19,11 @@ public class RobotTests
             anim.AddClip(clip);
     }
 
-    // controller, its Enable message (null: always on), a run, a walk and a jump key, and keys of
-    // other variants that it must ignore.
+    // controller, its Enable message, a run, a walk and a jump key, and keys of other variants that
+    // it must ignore; the first is always on and has every key.
     public static TheoryData<string, string, KeyCode, KeyCode, KeyCode, KeyCode[]> Controllers => new()
     {
-        { "robo_animationCheck_free", null, KeyCode.DownArrow, KeyCode.LeftArrow, KeyCode.J, new KeyCode[0] },
+        { "robo_animationCheck_free", null, KeyCode.DownArrow, KeyCode.LeftArrow, KeyCode.J, null },
         { "robo_animationCheck_freeC", "EnableC", KeyCode.UpArrow, KeyCode.D, KeyCode.Space, new[] { KeyCode.W, KeyCode.LeftArrow, KeyCode.J } },
         { "robo_animationCheck_freeP1", "EnableP1", KeyCode.S, KeyCode.A, KeyCode.J, new[] { KeyCode.UpArrow, KeyCode.RightArrow, KeyCode.Space } },
         { "robo_animationCheck_freeP2", "EnableP2", KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.Space, new[] { KeyCode.S, KeyCode.A, KeyCode.J } },
@@ -69,7 +69,7 @@ public class RobotTests
         Assert.False(Jumping);
     }
 
-    [Theory, MemberData(nameof(Controllers))]
+    [Theory, MemberData(nameof(Gated))]
     public void KeysOfOtherVariantsDoNothing(string name, string enable, KeyCode run, KeyCode walk, KeyCode jump, KeyCode[] others)
     {
         Attach(name, enable);
