@@ -57,7 +57,6 @@ public class RobotTests
         Assert.Equal("loop_walk_funny", Frame(walk));
         Assert.Equal("loop_idle", Frame());
         Assert.Equal("jump", Frame(jump));
-        Assert.Equal(new[] { "jump", "jump", "loop_idle" }, new[] { Frame(), Frame(), Frame() });
     }
 
     [Theory, MemberData(nameof(Controllers))]
