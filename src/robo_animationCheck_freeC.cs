@@ -29,11 +29,8 @@ public class robo_animationCheck_freeC : MonoBehaviour
 
     public virtual void Update()
     {
-        bool b;
-
-        b = true;
         // With usable false no clip is changed, so whatever was last played keeps running.
-        if (this.usable == b && !this.jumping) 
+        if (this.usable && !this.jumping) 
         {
             // Up and Down choose run ahead of the A and D walk keys, so holding both plays run.
             if (!(!Input.GetKey(KeyCode.UpArrow) && !Input.GetKey(KeyCode.DownArrow))) 

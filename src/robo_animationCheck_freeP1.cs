@@ -29,11 +29,8 @@ public class robo_animationCheck_freeP1 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool b;
-
-        b = true;
         // Nothing plays while unusable, so the last clip keeps going until input resumes.
-        if (this.usable == b && !this.jumping) 
+        if (this.usable && !this.jumping) 
         {
             // W and S choose run before A and D, so pressing both plays run.
             if (!(!Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S))) 

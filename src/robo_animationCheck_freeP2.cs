@@ -30,11 +30,8 @@ public class robo_animationCheck_freeP2 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool b;
-
-        b = true;
         // When unusable, Update leaves the current clip playing untouched.
-        if (this.usable == b && !this.jumping) 
+        if (this.usable && !this.jumping) 
         {
             // Up and Down take priority, so Up together with Left plays run.
             if (!(!Input.GetKey(KeyCode.UpArrow) && !Input.GetKey(KeyCode.DownArrow))) 

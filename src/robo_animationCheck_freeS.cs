@@ -29,11 +29,8 @@ public class robo_animationCheck_freeS : MonoBehaviour
 
     public virtual void Update()
     {
-        bool b;
-
-        b = true;
         // Input is read only while usable and not mid-jump; otherwise the last clip keeps playing.
-        if (this.usable == b && !this.jumping) 
+        if (this.usable && !this.jumping) 
         {
             // Any of W, S, Up or Down selects run, and this is checked before the walk keys.
             if (!(!Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S) && !Input.GetKey(KeyCode.UpArrow) && !Input.GetKey(KeyCode.DownArrow))) 
