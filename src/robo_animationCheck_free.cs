@@ -34,13 +34,13 @@ public class robo_animationCheck_free : MonoBehaviour
         {
             // Vertical keys win over horizontal ones, so holding W and A together plays the run
             // clip, not the walk clip.
-            if (!(!Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S) && !Input.GetKey(KeyCode.UpArrow) && !Input.GetKey(KeyCode.DownArrow))) 
+            if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.UpArrow) || Input.GetKey(KeyCode.DownArrow)) 
             {
                 this.anim.Play("loop_run_funny", PlayMode.StopAll);
             }
             else
             {
-                if (!(!Input.GetKey(KeyCode.A) && !Input.GetKey(KeyCode.D) && !Input.GetKey(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow))) 
+                if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow)) 
                 {
                     this.anim.Play("loop_walk_funny", PlayMode.StopAll);
                 }

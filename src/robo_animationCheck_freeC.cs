@@ -33,13 +33,13 @@ public class robo_animationCheck_freeC : MonoBehaviour
         if (this.usable && !this.jumping) 
         {
             // Up and Down choose run ahead of the A and D walk keys, so holding both plays run.
-            if (!(!Input.GetKey(KeyCode.UpArrow) && !Input.GetKey(KeyCode.DownArrow))) 
+            if (Input.GetKey(KeyCode.UpArrow) || Input.GetKey(KeyCode.DownArrow)) 
             {
                 this.anim.Play("loop_run_funny", PlayMode.StopAll);
             }
             else
             {
-                if (!(!Input.GetKey(KeyCode.A) && !Input.GetKey(KeyCode.D))) 
+                if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D)) 
                 {
                     this.anim.Play("loop_walk_funny", PlayMode.StopAll);
                 }

@@ -33,13 +33,13 @@ public class robo_animationCheck_freeP1 : MonoBehaviour
         if (this.usable && !this.jumping) 
         {
             // W and S choose run before A and D, so pressing both plays run.
-            if (!(!Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S))) 
+            if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.S)) 
             {
                 this.anim.Play("loop_run_funny", PlayMode.StopAll);
             }
             else
             {
-                if (!(!Input.GetKey(KeyCode.A) && !Input.GetKey(KeyCode.D))) 
+                if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D)) 
                 {
                     this.anim.Play("loop_walk_funny", PlayMode.StopAll);
                 }

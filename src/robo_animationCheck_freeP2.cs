@@ -34,13 +34,13 @@ public class robo_animationCheck_freeP2 : MonoBehaviour
         if (this.usable && !this.jumping) 
         {
             // Up and Down take priority, so Up together with Left plays run.
-            if (!(!Input.GetKey(KeyCode.UpArrow) && !Input.GetKey(KeyCode.DownArrow))) 
+            if (Input.GetKey(KeyCode.UpArrow) || Input.GetKey(KeyCode.DownArrow)) 
             {
                 this.anim.Play("loop_run_funny", PlayMode.StopAll);
             }
             else
             {
-                if (!(!Input.GetKey(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow))) 
+                if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow)) 
                 {
                     this.anim.Play("loop_walk_funny", PlayMode.StopAll);
                 }

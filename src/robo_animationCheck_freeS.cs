@@ -33,13 +33,13 @@ public class robo_animationCheck_freeS : MonoBehaviour
         if (this.usable && !this.jumping) 
         {
             // Any of W, S, Up or Down selects run, and this is checked before the walk keys.
-            if (!(!Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S) && !Input.GetKey(KeyCode.UpArrow) && !Input.GetKey(KeyCode.DownArrow))) 
+            if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.UpArrow) || Input.GetKey(KeyCode.DownArrow)) 
             {
                 this.anim.Play("loop_run_funny", PlayMode.StopAll);
             }
             else
             {
-                if (!(!Input.GetKey(KeyCode.A) && !Input.GetKey(KeyCode.D) && !Input.GetKey(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow))) 
+                if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow)) 
                 {
                     this.anim.Play("loop_walk_funny", PlayMode.StopAll);
                 }
